@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class PulsingPopup: MonoBehaviour {
+	
+	
+	/// <summary>
+	/// true shows the object and starts an endless shrink and grow loop; false stops all iTweens on
+	/// the object and hides it.
+	/// </summary>
+	public void startPulse(bool status)
+	{
+		if(status)
+		{
+			this.gameObject.SetActive(true);
+			startScaleUp();
+		}else
+		{
+			iTween.Stop(this.gameObject);
+			this.gameObject.SetActive(false);
+		}
+	}
+	
+	private void startScaleUp()
+	{
+		// Targets are taken from the current scale. If a tween is interrupted before it finishes,
+		// the next cycle starts from a different scale.
+		iTween.ScaleTo (this.gameObject, iTween.Hash("x", this.transform.localScale.x-0.2f, 
+				 													"y", this.transform.localScale.y-0.2f, 
+				 													"z", this.transform.localScale.z-0.2f,
+                                                                    "time", 0.5f,
+                                                                    "easetype", "easeInBack",
+                                                                    "onComplete", "onScaledUp",
+                                                                    "onCompleteTarget", this.gameObject));
+ 
+	}
+	
+	private void onScaledUp()
+	{
+		//start scaling down
+		startScaleDown();
+	}
+	
+	private void startScaleDown()
+	{
+		// Grows back by the same 0.2 over one second, so an uninterrupted cycle returns to the
+		// starting scale.
+		iTween.ScaleTo (this.gameObject, iTween.Hash("x",  this.transform.localScale.x + 0.2f, 
+				 													"y",  this.transform.localScale.y + 0.2f, 
+                                                                    "z",  this.transform.localScale.z + 0.2f,
+                                                                    "time",1,
+                                                                    "easetype", "easeOutElastic",
+                                                                    "onComplete", "onScaledDown",
+                                                                    "onCompleteTarget", this.gameObject));
+	}
+	
+	private void onScaledDown()
+	{
+		startScaleUp();
+	}
+}

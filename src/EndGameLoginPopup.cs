@@ -105,10 +105,20 @@ public class EndGameLoginPopup : MonoBehaviour {
 			inviteButton.SetActive(false);
 		}
 		
-		// The useless button reuses the close handler. The login button gets no handler here.
+		// The useless button reuses the close handler.
 		InteractionUtils.addObject(closeButton, "onClosePressed", gameObject, Utils.getCamera("HudCam"));
+		InteractionUtils.addObject(loginButton, "onLoginPressed", gameObject, Utils.getCamera("HudCam"));
 		InteractionUtils.addObject(uselessButton, "onClosePressed", gameObject, Utils.getCamera("HudCam"));
 		InteractionUtils.addObject(inviteButton, "onInvitePressed", gameObject, Utils.getCamera("HudCam"));
+	}
+	
+	/// <summary>
+	/// On login pressed.
+	/// </summary>
+	void onLoginPressed ()
+	{
+		SoundManager.playButton();
+		FacebookOperations.instance.realLogin(true);
 	}
 	
 	/// <summary>
@@ -244,6 +254,7 @@ public class EndGameLoginPopup : MonoBehaviour {
 		
 		InteractionUtils.removeObject(closeButton);
 		InteractionUtils.removeObject(uselessButton);
+		InteractionUtils.removeObject(loginButton);
 		InteractionUtils.removeObject(inviteButton);
 	}
 }

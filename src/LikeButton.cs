@@ -11,17 +11,16 @@ public class LikeButton : MonoBehaviour {
 	private string pageUrl = "fb://page/" + fbPageId; // fb://page/PAGEID - for page, fb://profile/USERID - for friend
 	private string url = "https://facebook.com/ExampleGamePage";
 	void Start () {
-		gameObject.SetActive(false);
+		updateButton();
+		InteractionUtils.addObject(gameObject, "onButtonClicked", gameObject, Utils.getCamera("HudCam"));
 	}
 
 	/// <summary>
-	/// This only ever hides the button, never shows it.
+	/// Shows the button while online and not yet saved from a like, hides it otherwise.
 	/// </summary>
 	void updateButton () {
-		if (Application.internetReachability == NetworkReachability.NotReachable 
-			|| Configuration.savedFromLike ()) {
-			gameObject.SetActive(false);
-		}
+		gameObject.SetActive(Application.internetReachability != NetworkReachability.NotReachable 
+			&& !Configuration.savedFromLike ());
 	}
 
 	private IEnumerator openUrlInApp () {

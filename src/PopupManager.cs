@@ -299,12 +299,11 @@ public class PopupManager : MonoBehaviour {
 
 
     /// <summary>
-    /// The message and callbacks are written to the OkPopup on okPopupPrefab, but sorryPopupPrefab
-    /// is the one instantiated, so these settings do not reach the new object.
+    /// The message and callbacks are written to the OkPopup on sorryPopupPrefab, the one instantiated.
     /// </summary>
     public GameObject showSorryPopup(string message, string closedCallback, GameObject callbackTarget)
     {
-        OkPopup okPopup = okPopupPrefab.GetComponent<OkPopup>();
+        OkPopup okPopup = sorryPopupPrefab.GetComponent<OkPopup>();
         okPopup.message = message;
         okPopup.closedCallback = closedCallback;
         okPopup.callbackTarget = callbackTarget;

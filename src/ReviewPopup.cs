@@ -109,9 +109,8 @@ public class ReviewPopup : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.Escape)){
-			// Only responds while lastScreen is still the store value; Start sets it to the review
-			// value.
-			if(Configuration.lastScreen() == FlurryEvents.SCREEN_STORE)
+			// Only responds while this popup is the last screen recorded, as Start sets it.
+			if(Configuration.lastScreen() == FlurryEvents.SCREEN_REVIEW)
 			{
 				onClosePressed();
 			}

@@ -1,0 +1,4 @@
+public enum FRIEND_SERVICE
+{
+	FACEBOOK
+}

@@ -1,0 +1,5 @@
+public enum FontOutlineColor
+{
+	Black,
+	White
+}

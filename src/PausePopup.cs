@@ -1,0 +1,2 @@
+public class PausePopup : ClosablePopup {
+}

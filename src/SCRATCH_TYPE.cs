@@ -1,0 +1,7 @@
+public enum SCRATCH_TYPE
+{
+	CHERRY,
+	LIGHTNING,
+	MELON,
+	USELESS
+}

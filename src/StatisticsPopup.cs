@@ -1,0 +1,6 @@
+public class StatisticsPopup : ClosablePopup {
+	protected override void Start () {
+		Configuration.lastScreen(FlurryEvents.SCREEN_STATISTICS);
+		base.Start();
+	}
+}

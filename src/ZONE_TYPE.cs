@@ -1,0 +1,4 @@
+public enum ZONE_TYPE
+{
+	CAVE
+}

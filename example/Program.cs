@@ -15,6 +15,7 @@ public static class Program
 		Scene.level.cherries = args.Length > 1 ? int.Parse(args[1]) : 40;
 		PopupManager.instance.showEndGamePopup(Scene.level, "onTryAgain", Scene.level.gameObject);
 		Engine.frame();
+		Engine.frame();
 		show("start");
 		string line;
 		while ((line = Console.ReadLine()) != null)

@@ -78,6 +78,7 @@ public class FreePopup : MonoBehaviour {
 	/// </summary>
 	public void onBee7Pressed ()
 	{
+		Bee7OfferWall.show();
 	}
 	
 	/// <summary>
@@ -98,7 +99,7 @@ public class FreePopup : MonoBehaviour {
 	/// </summary>
 	public void onTapjoyPressed ()
 	{
-
+		TapjoyOfferWall.show();
 	}
 	
 	/// <summary>

@@ -11,12 +11,12 @@ public static class GoalsData
 
 	public static string[] goals = {Actions.DISTANCE_50M, Actions.DISTANCE_100M, Actions.LIKE_PAGE, Actions.LIKE_PAGE_TAPJOY};
 
+	/// <summary>
+	/// The goals kept by setupCurrentGoals; a new player's are the first three.
+	/// </summary>
 	public static string[] currentGoals()
 	{
-		if (!PlayerPrefs.HasKey("currentGoals"))
-			setupCurrentGoals();
-
-		return PlayerPrefs.GetString("currentGoals").Split(new[]{','}, StringSplitOptions.RemoveEmptyEntries);
+		return PlayerPrefs.GetString("currentGoals", string.Join(",", goals, 0, CURRENT_GOALS)).Split(new[]{','}, StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	/// <summary>

@@ -10,6 +10,7 @@ public static class Program
 	public static void Main(string[] args)
 	{
 		Configuration.DATA_SERVICE_URL = DataService.start();
+		Prime31.FacebookService.account = new Prime31.FacebookAccount { id = "1001", name = "Example Player", email = "player@studio.example" };
 		Scene.build();
 		Scene.level.distancePassed = args.Length > 0 ? float.Parse(args[0]) : 75;
 		Scene.level.cherries = args.Length > 1 ? int.Parse(args[1]) : 40;
@@ -54,7 +55,7 @@ public static class Program
 		DataService.stop();
 	}
 
-	/// <summary>Prints the popup in front, the texts it shows, and the player's figures.</summary>
+	/// <summary>Prints the popup in front, the texts it shows, and the player's figures and what the data service stored.</summary>
 	static void show(string command)
 	{
 		GameObject front = Scene.front();
@@ -65,6 +66,7 @@ public static class Program
 				Console.WriteLine("    " + text);
 		Console.WriteLine("  cherries " + Configuration.cherries() + ", melons " + Configuration.melons() + ", level " + LevelUtils.getRealLevel()
 			+ (Scene.level.loadingScreen.activeSelf ? ", loading screen shown" : "")
-			+ (Application.loadedLevel != null ? ", scene asked for: " + Application.loadedLevel : ""));
+			+ (Application.loadedLevel != null ? ", scene asked for: " + Application.loadedLevel : "")
+			+ (DataService.records.Count > 0 ? ", data service records " + DataService.records.Count : ""));
 	}
 }

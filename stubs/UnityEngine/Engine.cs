@@ -161,7 +161,7 @@ namespace UnityEngine
 					f.SetValue(c, asset);
 					continue;
 				}
-				Component owner = ancestors(c.transform).Select(a => a.gameObject.GetComponent(t)).FirstOrDefault(o => o != null);
+				Component owner = t == typeof(Transform) ? null : ancestors(c.transform).Select(a => a.gameObject.GetComponent(t)).FirstOrDefault(o => o != null);
 				if (owner != null)
 				{
 					f.SetValue(c, owner);

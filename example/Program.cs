@@ -25,7 +25,7 @@ public static class Program
 			switch (words[0])
 			{
 			case "tap":
-				GameObject target = Engine.find(words[1]);
+				GameObject target = GameObject.Find(words[1]);
 				if (target == null)
 					Console.WriteLine("no live object named " + words[1]);
 				else

@@ -25,7 +25,7 @@ public class AnalyticsTests : SceneTest
 		ZoneController.instance.unlockZone(ZONE_TYPE.CAVE);
 		PopupManager.instance.showEndGamePopup(Scene.level, "", null);
 		Engine.frame();
-		return prints(() => tap(Engine.find("homeButton")));
+		return prints(() => tap(GameObject.Find("homeButton")));
 	}
 
 	[Fact]

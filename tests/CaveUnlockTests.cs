@@ -23,7 +23,7 @@ public class CaveUnlockTests : SceneTest
 	{
 		signIn();
 		EndGameLoginPopup p = cave(75);
-		EndGamePopup summary = Engine.find("EndGamePopup(Clone)").GetComponent<EndGamePopup>();
+		EndGamePopup summary = GameObject.Find("EndGamePopup(Clone)").GetComponent<EndGamePopup>();
 		Assert.Equal("Log in to unlock the cave", p.titleText.Text);
 		tap(p.loginButton);
 		Assert.True(unlocked);

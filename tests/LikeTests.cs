@@ -23,7 +23,7 @@ public class LikeTests : SceneTest
 		var like = (LikeButton)Engine.addComponent(Scene.child(prefab, "likeButton"), typeof(LikeButton));
 		like.popup = prefab.GetComponent<ContinuePopup>();
 		show(5);
-		return Engine.find("likeButton");
+		return GameObject.Find("likeButton");
 	}
 
 	static void backFromPage(GameObject like)

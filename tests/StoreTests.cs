@@ -22,7 +22,7 @@ public class StoreTests : SceneTest
 	public void productPaidOnlyWhenBillingPays()
 	{
 		store("melons1");
-		GameObject buy = Engine.find("melons1");
+		GameObject buy = GameObject.Find("melons1");
 		Assert.Equal("Buy", buy.GetComponent<BuyButton>().costText.text);
 		int melons = Configuration.melons();
 		tap(buy);
@@ -37,7 +37,7 @@ public class StoreTests : SceneTest
 	public void reviewRewardTakenOnce()
 	{
 		store("melonsReviewReward");
-		GameObject buy = Engine.find("melonsReviewReward");
+		GameObject buy = GameObject.Find("melonsReviewReward");
 		BuyButton button = buy.GetComponent<BuyButton>();
 		Assert.Equal("Rate us", button.costText.text);
 		int melons = Configuration.melons();
@@ -67,7 +67,7 @@ public class StoreTests : SceneTest
 		b.scratchPopup = prefab;
 		PopupManager.instance.showCoinPopup("", null, true);
 		Engine.frame();
-		GameObject buy = Engine.find("cards1");
+		GameObject buy = GameObject.Find("cards1");
 		Assert.Equal("5 scratch cards", buy.GetComponent<ScratchBuyButton>().cardsText.Text);
 		StoreBilling.answerPaid(true);
 		tap(buy);
@@ -82,7 +82,7 @@ public class StoreTests : SceneTest
 		Configuration.adsRemoved(true);
 		StoreBilling.answerPaid(true);
 		store("removeAds", "cherries1");
-		GameObject removeAds = Engine.find("removeAds"), cherries = Engine.find("cherries1");
+		GameObject removeAds = GameObject.Find("removeAds"), cherries = GameObject.Find("cherries1");
 		Assert.True(removeAds.GetComponent<BuyButton>().completedImage.activeSelf);
 		tap(removeAds);
 		front<VerticalScroller>().content.position = new Vector3(0, 1, 0);

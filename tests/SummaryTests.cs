@@ -14,7 +14,7 @@ public class SummaryTests : SceneTest
 		Scene.level.cherries = 257;
 		PopupManager.instance.showEndGamePopup(Scene.level, "onTryAgain", Scene.level.gameObject);
 		Engine.frame();
-		return Engine.find("EndGamePopup(Clone)").GetComponent<EndGamePopup>();
+		return GameObject.Find("EndGamePopup(Clone)").GetComponent<EndGamePopup>();
 	}
 
 	static string param(string evt, string key)

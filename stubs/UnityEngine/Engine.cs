@@ -93,12 +93,6 @@ namespace UnityEngine
 			get { return scene.ToList(); }
 		}
 
-		/// <summary>The newest live and active object of that name.</summary>
-		public static GameObject find(string name)
-		{
-			return GameObject.Find(name);
-		}
-
 		/// <summary>Destroys everything and clears what the engine and the stand-ins of the plug-ins kept.</summary>
 		public static void reset()
 		{

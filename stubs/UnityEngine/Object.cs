@@ -1,6 +1,5 @@
 // Stand-in for the game engine's object model (UnityEngine.Object, GameObject): a plain scene of objects, not a renderer.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -145,15 +144,7 @@ namespace UnityEngine
 			bool received = false;
 			if (activeInHierarchy)
 				foreach (Component c in components.ToList())
-				{
-					MethodInfo m = Engine.findMethod(c.GetType(), methodName);
-					if (m == null)
-						continue;
-					received = true;
-					object result = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { value } : null);
-					if (result is IEnumerator routine && c is MonoBehaviour mb)
-						mb.StartCoroutine(routine);
-				}
+					received |= Engine.send(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}

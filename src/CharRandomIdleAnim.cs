@@ -28,9 +28,9 @@ public class CharRandomIdleAnim : MonoBehaviour
 		if(status && !enabledAnim)
 		{
 			enabledAnim = true;
-			StartCoroutine(playIdle());
+			StartCoroutine("playIdle");
 		}
-		else
+		else if(!status)
 		{
 			// Clearing the flag ends the playIdle loop on its next pass.
 			enabledAnim = false;

@@ -128,8 +128,10 @@ public class EndGameLoginPopup : MonoBehaviour {
 	{
 		SoundManager.playButton();
 		
-		// These subscriptions are added again on every press. Only the first success handler
-		// removes them, and OnDestroy covers the failure path.
+		// Removed first, so repeated presses hold one subscription each. The
+		// success handler removes them, and OnDestroy covers the failure path.
+		Prime31.FacebookManager.dialogCompletedWithUrlEvent -= onInviteDialogSuccess;
+		Prime31.FacebookManager.dialogFailedEvent -= onInviteDialogFailed;
 		Prime31.FacebookManager.dialogCompletedWithUrlEvent += onInviteDialogSuccess;
 		Prime31.FacebookManager.dialogFailedEvent += onInviteDialogFailed;
 		FacebookOperations.instance.openInviteDialog();
@@ -153,10 +155,10 @@ public class EndGameLoginPopup : MonoBehaviour {
 			"onComplete", "onContentScaled",
 			"onCompleteTarget", gameObject));
 		// The login and invite close events are logged only at the login level. Which one is
-		// logged depends on the login state at the moment of closing.
+		// logged depends on the form shown: the login button or the invite button.
 		if (LevelUtils.getRealLevel() == LOGIN_POPUP_LEVEL)
 		{
-			if (FacebookOperations.instance.isUserLoggedIn)
+			if (loginButton.activeSelf)
 			{
 				logFlurryEvent(FlurryEvents.WITH_LOGIN, FlurryEvents.CLOSED);
 			}

@@ -478,6 +478,8 @@ public class FacebookOperations : MonoBehaviour
 	
 	void onMeLoaded( string error, FacebookMeResult meResult)
 	{
+		if (!string.IsNullOrEmpty(error))
+			return;
 		if (!Configuration.fbDataCollected() && !Application.isEditor)
 			StartCoroutine(sendUserDataToServer(meResult.ToString(), meResult.email));
 	}
@@ -512,6 +514,7 @@ public class FacebookOperations : MonoBehaviour
 	{
 		if (!string.IsNullOrEmpty(error))
 		{			
+			return;
 		}
 		
 		for (int i=0; i < publishPermissions.Length; i++)

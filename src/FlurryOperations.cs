@@ -82,6 +82,7 @@ public class FlurryOperations : MonoBehaviour
 	void onAndroidSpaceDidFailToReceiveAdEvent( string message )
 	{
 		print("Flurry<Android> spaceDidFailToReceiveAdEvent() " + message);
+		fullscreenAdRequested = false;
 		adState = AD_STATE.ERROR_CACHED;
 	}
 
@@ -89,6 +90,7 @@ public class FlurryOperations : MonoBehaviour
 	{
 		print("Flurry<Android> spaceDidReceiveAdEvent() " + message);
 		adAvailable = true;
+		fullscreenAdRequested = false;
 		adState = AD_STATE.SUCCESS_CACHED;
 		print("Flurry<Android> adAvailable: " + adAvailable);
 	}

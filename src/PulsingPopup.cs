@@ -2,6 +2,12 @@ using UnityEngine;
 
 public class PulsingPopup: MonoBehaviour {
 	
+	private Vector3 baseScale;
+	
+	void Awake()
+	{
+		baseScale = this.transform.localScale;
+	}
 	
 	/// <summary>
 	/// true shows the object and starts an endless shrink and grow loop; false stops all iTweens on
@@ -12,6 +18,8 @@ public class PulsingPopup: MonoBehaviour {
 		if(status)
 		{
 			this.gameObject.SetActive(true);
+			iTween.Stop(this.gameObject);
+			this.transform.localScale = baseScale;
 			startScaleUp();
 		}else
 		{
@@ -22,8 +30,8 @@ public class PulsingPopup: MonoBehaviour {
 	
 	private void startScaleUp()
 	{
-		// Targets are taken from the current scale. If a tween is interrupted before it finishes,
-		// the next cycle starts from a different scale.
+		// Targets are taken from the current scale; startPulse puts back the scale the popup woke
+		// with, so an interrupted tween does not shift the next cycle.
 		iTween.ScaleTo (this.gameObject, iTween.Hash("x", this.transform.localScale.x-0.2f, 
 				 													"y", this.transform.localScale.y-0.2f, 
 				 													"z", this.transform.localScale.z-0.2f,

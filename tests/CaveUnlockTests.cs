@@ -73,6 +73,22 @@ public class CaveUnlockTests : SceneTest
 	}
 
 	[Fact]
+	public void inviteRetriedAfterAFailedDialogSucceedsOnce()
+	{
+		signIn();
+		FacebookOperations.instance.realLogin(false);
+		EndGameLoginPopup p = cave(75);
+		FacebookAndroid.logout();
+		tap(p.inviteButton);
+		Assert.False(unlocked);
+		FacebookOperations.instance.realLogin(false);
+		tap(p.inviteButton);
+		Assert.True(unlocked);
+		Assert.Single(FlurryAnalytics.events, e => e.name == FlurryEvents.CAVE_UNLOCK_POPUP
+			&& e.parameters.GetValueOrDefault(FlurryEvents.WITH_INVITE) == FlurryEvents.SUCCEEDED);
+	}
+
+	[Fact]
 	public void failedLoginKeepsThePopup()
 	{
 		signIn();

@@ -68,6 +68,9 @@ public class HudTests : SceneTest
 		pulse.gameObject.SetActive(true);
 		Engine.runSeconds(1);
 		Assert.Equal(scale, pulse.transform.localScale.x);
+		pulse.startPulse(true);
+		Engine.runSeconds(1.5f);
+		Assert.Equal(1, pulse.transform.localScale.y, 4);
 	}
 
 	[Fact]

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -88,6 +89,11 @@ namespace UnityEngine
 			var co = new Coroutine { routine = routine, owner = this };
 			Engine.step(co);
 			return co;
+		}
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine((IEnumerator)GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null));
 		}
 
 		public void StopCoroutine(string methodName)

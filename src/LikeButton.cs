@@ -96,9 +96,9 @@ public class LikeButton : MonoBehaviour {
 	}
 
 	void logFlurryEvent (string param) {
-		Dictionary<string,string> paramConents = new Dictionary<string,string> ();
-		paramConents [FlurryEvents.BY_SESSION] = param;
-		FlurryAnalytics.logEvent (FlurryEvents.SAVE_ME_CLICKED, paramConents, false);
+		Dictionary<string,string> parameters = new Dictionary<string,string> ();
+		parameters [FlurryEvents.BY_SESSION] = param;
+		FlurryAnalytics.logEvent (FlurryEvents.SAVE_ME_CLICKED, parameters, false);
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ public class LocalNotificationsOperations : MonoBehaviour
 	{
 		if (instance)
 		{
-			print( "Only one instance of the PushNotificationOperations script in a scene is allowed" );
+			print( "Only one instance of the LocalNotificationsOperations script in a scene is allowed" );
 			return;
 		}
 		
@@ -23,13 +23,13 @@ public class LocalNotificationsOperations : MonoBehaviour
 		DateTime notifTime = DateTime.Now;
 		notifTime = notifTime.AddHours(24);
 		
-		DateTime tomorow = new DateTime(notifTime.Year, notifTime.Month, notifTime.Day, 19, 30, 0);
+		DateTime tomorrow = new DateTime(notifTime.Year, notifTime.Month, notifTime.Day, 19, 30, 0);
 		// If now+24h is already past 19:30, move to 19:30 the next day. Example: 21:00 Monday
 		// gives 21:00 Tuesday, which is past 19:30, so the reminder lands at 19:30 Wednesday.
-		if (notifTime.Hour > tomorow.Hour || (notifTime.Hour == tomorow.Hour && notifTime.Minute > tomorow.Minute))
-			tomorow = tomorow.AddDays(1);
+		if (notifTime.Hour > tomorrow.Hour || (notifTime.Hour == tomorrow.Hour && notifTime.Minute > tomorrow.Minute))
+			tomorrow = tomorrow.AddDays(1);
 		
-		notifTime = notifTime.AddTicks(tomorow.Ticks - notifTime.Ticks);
+		notifTime = notifTime.AddTicks(tomorrow.Ticks - notifTime.Ticks);
 		
 		// Must hold NUM_NOTIF entries; the loops below index it up to NUM_NOTIF.
 		int[] notifTimers = new int[2];

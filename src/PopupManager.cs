@@ -110,8 +110,7 @@ public class PopupManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// The component is written through a variable named coinScratch, but it configures the hero
-    /// chooser prefab, not the coin popup.
+    /// Shows the hero chooser popup.
     /// </summary>
     public void showChooseBugPopup(string closedCallback, GameObject closeCallbackTarget, bool fromSummary, LevelController lvlController, bool clearPops, string tryAgainCallback, GameObject tryAgainCallbackTarget)
     {
@@ -119,13 +118,13 @@ public class PopupManager : MonoBehaviour {
         {
             clearPopups();
         }
-        HeroChooserPopup coinScratch = chooseBugPopupPrefab.GetComponent<HeroChooserPopup>();
-        coinScratch.closedCallback = closedCallback;
-        coinScratch.closeCallbackTarget = closeCallbackTarget;
-        coinScratch.fromSummary = fromSummary;
-        coinScratch.levelController = lvlController;
-        coinScratch.tryAgainCallback = tryAgainCallback;
-        coinScratch.tryAgainCallbackTarget = tryAgainCallbackTarget;
+        HeroChooserPopup heroChooserPopup = chooseBugPopupPrefab.GetComponent<HeroChooserPopup>();
+        heroChooserPopup.closedCallback = closedCallback;
+        heroChooserPopup.closeCallbackTarget = closeCallbackTarget;
+        heroChooserPopup.fromSummary = fromSummary;
+        heroChooserPopup.levelController = lvlController;
+        heroChooserPopup.tryAgainCallback = tryAgainCallback;
+        heroChooserPopup.tryAgainCallbackTarget = tryAgainCallbackTarget;
         GameObject go = (GameObject)Instantiate(chooseBugPopupPrefab, new Vector3(0, 0, Z_ORDER - popups.Count * 2), Quaternion.identity);
         popups.Add(go);
         popupActive = true;
@@ -353,11 +352,11 @@ public class PopupManager : MonoBehaviour {
     /// <summary>
     /// End of game always clears the stack first and sets no closed callback.
     /// </summary>
-    public void showEndGamePopup(LevelController lvlContoller, string tryAgainCallback, GameObject tryAgainCallbackTarget)
+    public void showEndGamePopup(LevelController lvlController, string tryAgainCallback, GameObject tryAgainCallbackTarget)
     {
         clearPopups();
         EndGamePopup endGamePopup = endGamePopupPrefab.GetComponent<EndGamePopup>();
-        endGamePopup.levelController = lvlContoller;
+        endGamePopup.levelController = lvlController;
         endGamePopup.tryAgainCallback = tryAgainCallback;
         endGamePopup.tryAgainCallbackTarget = tryAgainCallbackTarget;
 

@@ -35,12 +35,12 @@ public class ScratchObject : MonoBehaviour
 
     public ScratchItem activateRandomItem(ScratchItem[] itemsUnavailable)
     {
-		ScratchItem[] arrayTemp = scratchItems;		
+		ScratchItem[] availableItems = scratchItems;		
 		for (int i =0; i<itemsUnavailable.Length; i++)
 		{
 			// LINQ compares with the != operator, which is Unity object identity, not the
 			// overridden Equals.
-			arrayTemp = arrayTemp.Where(val => val != itemsUnavailable[i]).ToArray();
+			availableItems = availableItems.Where(val => val != itemsUnavailable[i]).ToArray();
 		}
 
 
@@ -54,8 +54,8 @@ public class ScratchObject : MonoBehaviour
         
         // The int overload excludes the upper bound. If every item is unavailable, the length is 0
         // and indexing throws.
-        int randomItem = Random.Range(0, arrayTemp.Length);
-		currentActiveItem = arrayTemp[randomItem];
+        int randomItem = Random.Range(0, availableItems.Length);
+		currentActiveItem = availableItems[randomItem];
 		currentActiveItem.gameObject.SetActive(true);
 		return currentActiveItem;
     }

@@ -34,9 +34,7 @@ public class BonusPopup : MonoBehaviour
 		// not exceed ticks.Length.
 		for(int i=0; i<melonsToGive; i++)
 		{
-			GameObject ticksObj = ticks[i];
-			
-			ticksObj.SetActive(true);
+			ticks[i].SetActive(true);
 		}
 		
 		

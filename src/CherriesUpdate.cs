@@ -65,7 +65,7 @@ public class CherriesUpdate : MonoBehaviour
 	{
 		if(iconToReposition==null) return;
 		
-		float textLength=0;;
+		float textLength=0;
 		char currentCharacter;
 		CCFont spriteFont = cherriesText.Font;
 		string cherriesTextString = cherriesText.Text;
@@ -81,7 +81,7 @@ public class CherriesUpdate : MonoBehaviour
 
 			
 			// check for space
-			if(currentCharacter==char.Parse(" "))
+			if(currentCharacter==' ')
 			{
 				textLength += spriteFont.spaceAdvance;
 			}

@@ -245,11 +245,10 @@ public class FacebookOperations : MonoBehaviour
 	public void shareHighscoreImage()
 	{	
 		string name    = "Turbo Bugs 2 - Survival Run, Bro!";
-		string link    = redirectLink;
 		string caption = "Turbo Bugs 2 Link";
 		string message = "Turbo Bugs 2 Caption";
 		
-		Facebook.instance.postMessageWithLinkAndLinkToImage(name, link, caption, linkToImage, 
+		Facebook.instance.postMessageWithLinkAndLinkToImage(name, redirectLink, caption, linkToImage, 
 			message, onImageShareCompleted);
 	}
 	

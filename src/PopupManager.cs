@@ -449,8 +449,7 @@ public class PopupManager : MonoBehaviour {
         popupActive = false;
         for (int i = 0; i < popups.Count; ++i)
         {
-            GameObject popup = popups[i];
-            Destroy(popup);
+            Destroy(popups[i]);
         }
         popups.Clear();
 	}

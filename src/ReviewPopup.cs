@@ -36,13 +36,12 @@ public class ReviewPopup : MonoBehaviour {
 	void Start () {
 		
 		// The content pops in from zero width and height; z is not set in the tween.
-		GameObject go = content;
 		Hashtable table = new Hashtable();
 		table.Add("x",0);
 		table.Add("y",0);
 		table.Add("time",0.5f);
 		table.Add("easetype","easeOutBack");
-		iTween.ScaleFrom(go, table);
+		iTween.ScaleFrom(content, table);
 		
 		// Update checks lastScreen to decide whether Escape closes this popup.
 		Configuration.lastScreen(FlurryEvents.SCREEN_REVIEW);
@@ -82,7 +81,6 @@ public class ReviewPopup : MonoBehaviour {
 	{
 		Configuration.lastScreen(FlurryEvents.SCREEN_STORE);
 		SoundManager.playButton();
-		GameObject go = content;
 
 		Hashtable table = new Hashtable();
 		table.Add("x",0);
@@ -92,7 +90,7 @@ public class ReviewPopup : MonoBehaviour {
 		table.Add("onComplete", "onContentScaled");
 		table.Add("onCompleteTarget", this.gameObject);
 		
-		iTween.ScaleTo(go, table);
+		iTween.ScaleTo(content, table);
 	}
 	
 	private void onContentScaled()

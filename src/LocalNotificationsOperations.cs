@@ -32,7 +32,7 @@ public class LocalNotificationsOperations : MonoBehaviour
 		notifTime = notifTime.AddTicks(tomorrow.Ticks - notifTime.Ticks);
 		
 		// Must hold NUM_NOTIF entries; the loops below index it up to NUM_NOTIF.
-		int[] notifTimers = new int[2];
+		int[] notifTimers = new int[NUM_NOTIF];
 		
 		notifTimers [0] = (int)notifTime.Subtract(System.DateTime.Now).TotalSeconds;
 		// The second reminder fires 72 hours after the first.

@@ -70,7 +70,7 @@ public class ReviewPopup : MonoBehaviour {
 		SoundManager.playButton();
 		Application.OpenURL("market://details?id=com.velsato.turbobugs2");
 		// Grants 100 melons on every press; nothing here checks reviewRewardCompleted first.
-		Configuration.melons(Configuration.melons() + 100);
+		Configuration.melons(Configuration.melons() + Configuration.REVIEW_REWARD);
 		PlayerPrefs.SetInt("reviewRewardCompleted", 1);
         // Closes right away, with no shrink animation.
         onContentScaled();
